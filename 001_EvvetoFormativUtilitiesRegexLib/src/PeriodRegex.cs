@@ -1,0 +1,14 @@
+namespace Evveto.Formativ.Utilities.RegexLib {
+    using System.Text.RegularExpressions;
+
+    /// <summary>
+    /// This regular expression is used to match periods
+    /// </summary>
+    public class PeriodRegex : Regex {
+
+        public PeriodRegex()
+            : base("\\.",
+                   ((System.Text.RegularExpressions.RegexOptions)((System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+        }
+    }
+}
