@@ -197,11 +197,13 @@ namespace Evveto.VirtualProgressTree
         public void Reset()
         {
             // The in-progress container is cleared in place and stays in the tree, while the other
-            // three containers are detached from the root.
+            // three containers are detached from the root and dropped, so the next add creates
+            // them anew.
             this.ResetInprogressItem();
             this.RemoveContainerItem(ContainerTodos);
             this.RemoveContainerItem(ContainerCompleted);
             this.RemoveContainerItem(ContainerInComplete);
+            ContainerTodos = ContainerCompleted = ContainerInComplete = null;
         }
 
         /// <summary>
@@ -483,7 +485,7 @@ namespace Evveto.VirtualProgressTree
                 }
 
                 // When items remain, the caption shows the new count; when the last one leaves,
-                // the container is detached from the root.
+                // the container is detached from the root and dropped.
                 if (ContainerTodos.ChildNodes.Count > 0)
                 { 
                     ContainerTodos.Text = string.Format("{0} ({1})", Constants.CaptionToDo, ContainerTodos.ChildNodes.Count);
@@ -491,7 +493,7 @@ namespace Evveto.VirtualProgressTree
                 else
                 {
                     // No child left, remove the container node.
-                    this.RemoveContainerItem(ContainerTodos);
+                    this.RemoveContainers(false, true);
                 }
             }
 
