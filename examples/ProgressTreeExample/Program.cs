@@ -40,13 +40,14 @@ internal static class Program
                 controller.ContainerInProgress.Type = ProgressItemType.AccountSuccess;
                 controller.AddCompletedItem(controller.ContainerInProgress);
                 next++;
+                converting = false;
             }
             else if (next < accounts.Count)
             {
                 controller.AddInProgressItem(new ProgressItem { Id = accounts[next], Text = accounts[next], Type = ProgressItemType.AccountInProgress });
                 controller.InsertInformationItem(accounts[next], "Converting " + accounts[next]);
+                converting = true;
             }
-            converting = !converting && next < accounts.Count;
             controller.SendUpdateRowsEvent();
             if (next == accounts.Count)
             {
