@@ -196,9 +196,9 @@ namespace Evveto.VirtualProgressTree
         /// </summary>
         public void Reset()
         {
-            // The in-progress container is cleared in place and stays in the tree, while the other
-            // three containers are detached from the root and dropped, so the next add creates
-            // them anew.
+            // The in-progress container, if any, is cleared in place and stays in the tree, while
+            // the other three containers are detached from the root and dropped, so the next add
+            // creates them anew.
             this.ResetInprogressItem();
             this.RemoveContainerItem(ContainerTodos);
             this.RemoveContainerItem(ContainerCompleted);
@@ -213,10 +213,14 @@ namespace Evveto.VirtualProgressTree
         {
             // ProgressItem.Reset empties Id, Text and all children, so the caption and type must
             // be set again here. The Id stays empty, which makes the next AddInProgressItem treat
-            // any item as a new one and clear the children.
-            ContainerInProgress.Reset();
-            ContainerInProgress.Text = InfoInitializing;
-            ContainerInProgress.Type = ProgressItemType.ContainerInProgress;
+            // any item as a new one and clear the children. After AddCompletedItem the container
+            // is null, and the next AddInProgressItem creates it anew.
+            if (ContainerInProgress != null)
+            {
+                ContainerInProgress.Reset();
+                ContainerInProgress.Text = InfoInitializing;
+                ContainerInProgress.Type = ProgressItemType.ContainerInProgress;
+            }
         }
 
         /// <summary>
@@ -591,7 +595,7 @@ namespace Evveto.VirtualProgressTree
             if (!this.Initialized)
             {
                 this.LogFilePath = logFilePath;
-                this.Id = DateTime.Now.ToString("dd-MM-yyyy-hh-mm-ss");
+                this.Id = DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss");
                 this.ConversionStartTime = DateTime.Now;
                 Initialized = true;
             }
@@ -604,16 +608,15 @@ namespace Evveto.VirtualProgressTree
         public object Clone()
         {
             // The new controller reads MachineName from the current machine and starts out not
-            // initialized; Id, LogFilePath and the two times are not copied. All four containers
-            // must exist, because each one is dereferenced. ProgressItem.Clone shares child
-            // instances, and the cloned containers are separate objects from the children of the
-            // cloned root.
+            // initialized; Id, LogFilePath and the two times are not copied. A container that does
+            // not exist stays null in the clone. ProgressItem.Clone shares child instances, and the
+            // cloned containers are separate objects from the children of the cloned root.
             ProgressItemsController clone = new ProgressItemsController();
             clone.RootProgressItem = (ProgressItem)RootProgressItem.Clone();
-            clone.ContainerInProgress = (ProgressItem)ContainerInProgress.Clone();
-            clone.ContainerCompleted = (ProgressItem)ContainerCompleted.Clone();
-            clone.ContainerTodos = (ProgressItem)ContainerTodos.Clone();
-            clone.ContainerInComplete = (ProgressItem)ContainerInComplete.Clone();
+            clone.ContainerInProgress = (ProgressItem)ContainerInProgress?.Clone();
+            clone.ContainerCompleted = (ProgressItem)ContainerCompleted?.Clone();
+            clone.ContainerTodos = (ProgressItem)ContainerTodos?.Clone();
+            clone.ContainerInComplete = (ProgressItem)ContainerInComplete?.Clone();
             return clone;
         }
 

@@ -154,6 +154,11 @@ namespace Evveto.Tests
             controller.AddTodosItem(Item("e", ProgressItemType.AccountTodo));
             controller.AddCompletedItem(Item("f", ProgressItemType.AccountSuccess));
             Assert.Equal("Todos (1),Processed (1)", Captions(controller.RootProgressItem));
+
+            // Reset after AddCompletedItem has dropped the in-progress container.
+            controller.Reset();
+            controller.AddInProgressItem(Item("g", ProgressItemType.AccountInProgress));
+            Assert.Equal("g", Captions(controller.RootProgressItem));
         }
 
         [Fact]
@@ -174,6 +179,11 @@ namespace Evveto.Tests
             Assert.Same(controller.ContainerTodos, clone.RootProgressItem.ChildNodes[1]);
             Assert.Same(controller.ContainerInProgress.ChildNodes[0], clone.ContainerInProgress.ChildNodes[0]);
             Assert.False(clone.Initialized);
+
+            // Only the in-progress group exists in a new tree.
+            clone = (ProgressItemsController)NewController().Clone();
+            Assert.Null(clone.ContainerTodos);
+            Assert.Equal(Initializing, clone.ContainerInProgress.Text);
         }
 
         [Fact]
