@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System;
 using System.Globalization;
 namespace Evveto.Formativ.Utilities.RegexLib {
-internal class BaseTagRegexRunner2: System.Text.RegularExpressions.RegexRunner
+internal class BaseTagRegexRunner: System.Text.RegularExpressions.RegexRunner
 {
 protected override void Go()
 {
@@ -186,10 +186,10 @@ protected override void InitTrackCount()
 base.runtrackcount = 8;
 }
 }
-internal class BaseTagRegexFactory2: RegexRunnerFactory {
+internal class BaseTagRegexFactory: RegexRunnerFactory {
 protected override RegexRunner CreateInstance()
 {
-return new BaseTagRegexRunner2();
+return new BaseTagRegexRunner();
 }
 }
 public class BaseTagRegex: System.Text.RegularExpressions.Regex {
@@ -197,7 +197,7 @@ public BaseTagRegex()
 {
 pattern = "<base[\\s]+[^>]*href[\\s]*=[\\s]*[\"\']file:[^>]*>"; 
 roptions = ((RegexOptions.IgnoreCase|RegexOptions.Compiled)|RegexOptions.CultureInvariant); 
-factory = new BaseTagRegexFactory2(); 
+factory = new BaseTagRegexFactory(); 
 capsize = 1; 
 InitializeReferences();}
 }

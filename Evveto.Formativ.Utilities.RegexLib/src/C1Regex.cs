@@ -1,13 +1,13 @@
 /*
  * Finds single characters that fall in one character class, as a case-insensitive,
- * culture-invariant Regex. The engine gets a C1RegexRunner1 from C1RegexFactory1. It calls
+ * culture-invariant Regex. The engine gets a C1RegexRunner from C1RegexFactory. It calls
  * FindFirstChar to move runtextpos to a candidate, then calls Go to try a match there.
  */
 using System.Text.RegularExpressions;
 using System;
 using System.Globalization;
 namespace Evveto.Formativ.Utilities.RegexLib {
-internal class C1RegexRunner1: System.Text.RegularExpressions.RegexRunner
+internal class C1RegexRunner: System.Text.RegularExpressions.RegexRunner
 {
 protected override void Go()
 {
@@ -46,10 +46,10 @@ protected override void InitTrackCount()
 base.runtrackcount = 3;
 }
 }
-internal class C1RegexFactory1: RegexRunnerFactory {
+internal class C1RegexFactory: RegexRunnerFactory {
 protected override RegexRunner CreateInstance()
 {
-return new C1RegexRunner1();
+return new C1RegexRunner();
 }
 }
 public class C1Regex: System.Text.RegularExpressions.Regex {
@@ -57,7 +57,7 @@ public C1Regex()
 {
 pattern = "[\\x80-\\x9f]"; 
 roptions = ((RegexOptions.IgnoreCase|RegexOptions.Compiled)|RegexOptions.CultureInvariant); 
-factory = new C1RegexFactory1(); 
+factory = new C1RegexFactory(); 
 capsize = 1; 
 InitializeReferences();}
 }

@@ -5,7 +5,7 @@
  */
 using System.Text.RegularExpressions;
 namespace Evveto.Formativ.Utilities.RegexLib {
-internal class LCommentDelimRegexRunner3: System.Text.RegularExpressions.RegexRunner
+internal class LCommentDelimRegexRunner: System.Text.RegularExpressions.RegexRunner
 {
 protected override void Go()
 {
@@ -61,10 +61,10 @@ protected override void InitTrackCount()
 base.runtrackcount = 3;
 }
 }
-internal class LCommentDelimRegexFactory3: RegexRunnerFactory {
+internal class LCommentDelimRegexFactory: RegexRunnerFactory {
 protected override RegexRunner CreateInstance()
 {
-return new LCommentDelimRegexRunner3();
+return new LCommentDelimRegexRunner();
 }
 }
 public class LCommentDelimRegex: System.Text.RegularExpressions.Regex {
@@ -72,7 +72,7 @@ public LCommentDelimRegex()
 {
 pattern = "<!--"; 
 roptions = (RegexOptions.Compiled|RegexOptions.CultureInvariant); 
-factory = new LCommentDelimRegexFactory3(); 
+factory = new LCommentDelimRegexFactory(); 
 capsize = 1; 
 InitializeReferences();}
 }

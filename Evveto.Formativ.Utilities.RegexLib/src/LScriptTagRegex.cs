@@ -1,13 +1,13 @@
 /*
  * Matches "<script" in any letter case: the constructor sets the Regex base fields directly, so
- * each match runs in a runner built by LScriptTagRegexFactory5.
+ * each match runs in a runner built by LScriptTagRegexFactory.
  */
 using System.Text.RegularExpressions;
 
 namespace Evveto.Formativ.Utilities.RegexLib
 {
 	/// <summary>
-	/// Summary description for LscriptTagRegex.
+	/// Summary description for LScriptTagRegex.
 	/// </summary>
 	public class LScriptTagRegex : System.Text.RegularExpressions.Regex
 	{
@@ -15,7 +15,7 @@ namespace Evveto.Formativ.Utilities.RegexLib
 		{
 			this.pattern = "<script";
 			this.roptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant;
-			this.factory = new Evveto.Formativ.Utilities.RegexLib.LScriptTagRegexFactory5();
+			this.factory = new Evveto.Formativ.Utilities.RegexLib.LScriptTagRegexFactory();
 			this.capsize = 1;
 			InitializeReferences();
 		}

@@ -5,7 +5,7 @@
  */
 using System.Text.RegularExpressions;
 namespace Evveto.Formativ.Utilities.RegexLib {
-internal class RCommentDelimRegexRunner4: System.Text.RegularExpressions.RegexRunner
+internal class RCommentDelimRegexRunner: System.Text.RegularExpressions.RegexRunner
 {
 protected override void Go()
 {
@@ -58,10 +58,10 @@ protected override void InitTrackCount()
 base.runtrackcount = 3;
 }
 }
-internal class RCommentDelimRegexFactory4: RegexRunnerFactory {
+internal class RCommentDelimRegexFactory: RegexRunnerFactory {
 protected override RegexRunner CreateInstance()
 {
-return new RCommentDelimRegexRunner4();
+return new RCommentDelimRegexRunner();
 }
 }
 public class RCommentDelimRegex: System.Text.RegularExpressions.Regex {
@@ -69,7 +69,7 @@ public RCommentDelimRegex()
 {
 pattern = "-->"; 
 roptions = (RegexOptions.Compiled|RegexOptions.CultureInvariant); 
-factory = new RCommentDelimRegexFactory4(); 
+factory = new RCommentDelimRegexFactory(); 
 capsize = 1; 
 InitializeReferences();}
 }

@@ -7,9 +7,9 @@ using System.Text.RegularExpressions;
 namespace Evveto.Formativ.Utilities.RegexLib
 {
 	/// <summary>
-	/// Summary description for RscriptTagRegexRunner6.
+	/// Summary description for RScriptTagRegexRunner.
 	/// </summary>
-	internal class RScriptTagRegexRunner6 : System.Text.RegularExpressions.RegexRunner
+	internal class RScriptTagRegexRunner : System.Text.RegularExpressions.RegexRunner
 	{
 		private const string Literal = "</script>";
 

@@ -7,9 +7,9 @@ using System.Text.RegularExpressions;
 namespace Evveto.Formativ.Utilities.RegexLib
 {
 	/// <summary>
-	/// Summary description for LScriptTagRegexRunner5.
+	/// Summary description for LScriptTagRegexRunner.
 	/// </summary>
-	internal class LScriptTagRegexRunner5 : System.Text.RegularExpressions.RegexRunner
+	internal class LScriptTagRegexRunner : System.Text.RegularExpressions.RegexRunner
 	{
 		private const string Literal = "<script";
 

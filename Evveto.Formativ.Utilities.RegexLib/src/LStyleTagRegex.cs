@@ -1,6 +1,6 @@
 /*
  * Matches "<style" in any letter case; the constructor sets the Regex base fields directly so each
- * match runs in a runner from LStyleTagRegexFactory7.
+ * match runs in a runner from LStyleTagRegexFactory.
  */
 using System.Text.RegularExpressions;
 
@@ -15,7 +15,7 @@ namespace Evveto.Formativ.Utilities.RegexLib
 		{
 			this.pattern = "<style";
 			this.roptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant;
-			this.factory = new Evveto.Formativ.Utilities.RegexLib.LStyleTagRegexFactory7();
+			this.factory = new Evveto.Formativ.Utilities.RegexLib.LStyleTagRegexFactory();
 			this.capsize = 1;
 			InitializeReferences();
 		}

@@ -7,9 +7,9 @@ using System.Text.RegularExpressions;
 namespace Evveto.Formativ.Utilities.RegexLib
 {
 	/// <summary>
-	/// Summary description for LStyleTagRegexRunner7.
+	/// Summary description for LStyleTagRegexRunner.
 	/// </summary>
-	internal class LStyleTagRegexRunner7 : System.Text.RegularExpressions.RegexRunner
+	internal class LStyleTagRegexRunner : System.Text.RegularExpressions.RegexRunner
 	{
 		private const string Literal = "<style";
 
