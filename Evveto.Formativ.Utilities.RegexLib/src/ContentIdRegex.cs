@@ -13,8 +13,7 @@ namespace Evveto.Formativ.Utilities.RegexLib {
 
         public ContentIdRegex()
             : base("Content-ID[\\s]*:[\\s]*[<]?([^>\\s]+)[>]?",
-                   ((System.Text.RegularExpressions.RegexOptions)(((System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled) 
-                        | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+                   RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant) {
         }
     }
 }

@@ -21,8 +21,7 @@ namespace Evveto.Formativ.Utilities.RegexLib {
 
         public EncodedWordRegex()
             : base("=\\?([^\\?]+)\\?([B|Q])\\?([^\\?]+)\\?=",
-                   ((System.Text.RegularExpressions.RegexOptions)(((System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled) 
-                        | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+                   RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant) {
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Evveto.Formativ.Utilities.RegexLib {
 
         public PeriodRegex()
             : base("\\.",
-                   ((System.Text.RegularExpressions.RegexOptions)((System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+                   RegexOptions.Compiled | RegexOptions.CultureInvariant) {
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Evveto.Formativ.Utilities.RegexLib {
 
         public QPHexEncodingRegex()
             : base("=([A-F0-9]{2})",
-                   ((System.Text.RegularExpressions.RegexOptions)((System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+                   RegexOptions.Compiled | RegexOptions.CultureInvariant) {
         }
     }
 }

@@ -12,8 +12,7 @@ namespace Evveto.Formativ.Utilities.RegexLib {
 
         public SpacedEncodedWordsRegex()
             : base("(=\\?[^\\?]+\\?[B|Q]\\?[^\\?]+\\?=)[ \\t]+=\\?",
-                   ((System.Text.RegularExpressions.RegexOptions)(((System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled) 
-                        | System.Text.RegularExpressions.RegexOptions.CultureInvariant)))) {
+                   RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant) {
         }
     }
 }
