@@ -59,7 +59,7 @@ namespace Evveto.VirtualProgressTree
             // direct children counts; a null argument finds nothing and returns false.
             foreach (var item in RootProgressItem.ChildNodes)
             {
-                if ((ProgressItem)item == progressItem)
+                if (item == progressItem)
                 {
                     exists = true;
                     break;
@@ -157,7 +157,7 @@ namespace Evveto.VirtualProgressTree
             ContainerInComplete = null;
 
             RootProgressItem = new ProgressItem();
-            RootProgressItem.Text = "Conversion status";
+            RootProgressItem.Text = Constants.RootItemName;
             RootProgressItem.Type = ProgressItemType.Root;
 
             ContainerInProgress = new ProgressItem
@@ -235,7 +235,7 @@ namespace Evveto.VirtualProgressTree
                 // Create container ToDo's.
                 ContainerTodos = new ProgressItem
                 {
-                    Text = "Todos",
+                    Text = Constants.CaptionToDo,
                     Id = "id-todos",
                     Type = ProgressItemType.ContainerTodos
                 };
@@ -278,7 +278,7 @@ namespace Evveto.VirtualProgressTree
                 // Create container Incomplete.
                 ContainerInComplete = new ProgressItem
                 {
-                    Text = "Incomplete",
+                    Text = Constants.CaptionInCompleteArchive,
                     Id = "id-incomplete",
                     Type = ProgressItemType.ContainerIncomplete
                 };
@@ -338,7 +338,7 @@ namespace Evveto.VirtualProgressTree
             {
                 ContainerCompleted = new ProgressItem
                 {
-                    Text = "Processed",
+                    Text = Constants.CaptionProcessed,
                     Id = "id-converted",
                     Type = ProgressItemType.ContainerCompleted
                 };
