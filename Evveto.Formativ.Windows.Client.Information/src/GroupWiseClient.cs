@@ -207,13 +207,13 @@ namespace Evveto.Formativ.Windows.Client.Information
 				this.CheckLicense();
 
 				RegistryKey oRegKey = Registry.CurrentUser; 
-				RegistryKey oRegGWAppPaths = 
+				RegistryKey oRegGWInterfaceLanguage = 
 					oRegKey.OpenSubKey(@"Software\Novell\GroupWise\Interface Language",false);
-				if (oRegGWAppPaths != null)
+				if (oRegGWInterfaceLanguage != null)
 				{
 					try
 					{
-						object oValue = oRegGWAppPaths.GetValue(String.Empty);
+						object oValue = oRegGWInterfaceLanguage.GetValue(String.Empty);
 						if (oValue != null)
 						{
 							return oValue.ToString();
@@ -222,7 +222,7 @@ namespace Evveto.Formativ.Windows.Client.Information
 					}
 					finally
 					{
-						oRegGWAppPaths.Close();
+						oRegGWInterfaceLanguage.Close();
 					}
 				}
 				return String.Empty;
